@@ -154,7 +154,7 @@ public class gameManger3 : MonoBehaviour
         float minute = time / 60;
         float seconds = (time % 60);
         float fraction = (time * 100) % 100;
-        LableText.text = string.Format("{0:0}:{1:00} : {2:00}", Mathf.Floor(time / 60), (time % 60), (time * 100) % 100);
+        LableText.text = string.Format("{0:0}:{1:00} : {2:00}", Mathf.Floor(time / 60), Mathf.Floor(time % 60), Mathf.Floor((time * 100) % 100));
         game_end();
     }
     public void game_end_onplayerDead()

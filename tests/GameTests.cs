@@ -57,7 +57,7 @@ public class GameTests
     public void LevelStartsAtItsSpawnPointsWithItsBriefing()
     {
         string state = Level(3, 5);
-        Assert.Contains("label \"4:40 : 97\" player (3, 1, 0) worker (3, 2, 0)", state);
+        Assert.Contains("label \"4:39 : 96\" player (3, 1, 0) worker (3, 2, 0)", state);
         Assert.Equal(new[] { "gameManger3", "LableText", "playerObject", "information_panel_2[3]", "Levels[3]", "Destination_1[3]" }, On(state));
         Assert.DoesNotContain("information_panel_1[3]", On(Program.Run("wait 2.9")));
         Assert.Contains("information_panel_1[3]", On(Program.Run("wait 0.1")));
@@ -67,9 +67,9 @@ public class GameTests
     public void CountdownStopsUnderPauseAndFailsPastZero()
     {
         Level(9, 11);
-        Assert.Contains("label \"6:40 : 97\"", Program.Run("wait 20"));
+        Assert.Contains("label \"6:39 : 97\"", Program.Run("wait 20"));
         Program.Run("Btn_Pause");
-        Assert.Contains("label \"6:40 : 97\"", Program.Run("wait 5"));
+        Assert.Contains("label \"6:39 : 97\"", Program.Run("wait 5"));
         Program.Run("Btn_control Resume");
         Assert.DoesNotContain("Menus[1]", On(Program.Run("wait 399.8")));
         string state = Program.Run("wait 0.2");
@@ -185,9 +185,9 @@ public class GameTests
     public void CompleteMenuButtons()
     {
         Level(0, 3);
-        Assert.Contains("Levelup 1 label \"4:40 : 97\" player (1, 1, 0)", Program.Run("Btn_control Next"));
+        Assert.Contains("Levelup 1 label \"4:39 : 96\" player (1, 1, 0)", Program.Run("Btn_control Next"));
         Program.Run("wait 5");
-        Assert.Contains("Levelup 1 label \"4:40 : 97\" player (1, 1, 0)", Program.Run("Btn_control Retry"));
+        Assert.Contains("Levelup 1 label \"4:39 : 96\" player (1, 1, 0)", Program.Run("Btn_control Retry"));
         Assert.StartsWith("scene 0 ", Program.Run("Btn_control Main"));
         Level(0, 3);
         Program.Run("Btn_control Rate");
