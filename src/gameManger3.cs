@@ -161,16 +161,19 @@ public class gameManger3 : MonoBehaviour
     {
         load_Menu(1);
         ConsoliAds.Instance.ShowInterstitial(2);
+        Time.timeScale = 0;
     }
     void game_end()
     {
 
         // Once the countdown passes zero, the fail menu is shown and timeScale freezes the game.
+        // The countdown is held at zero so this happens once.
         if (time < 0)
         {
             load_Menu(1);
             ConsoliAds.Instance.ShowInterstitial(3);
             Time.timeScale = 0;
+            time = 0;
         }
     }
     //for the sake of clean code!

@@ -75,7 +75,8 @@ public class GameTests
         string state = Program.Run("wait 0.2");
         Assert.StartsWith("scene 2 timeScale 0 ", state);
         Assert.Contains("Menus[1]", On(state));
-        Assert.Contains("ConsoliAds interstitial 3", output.ToString());
+        Assert.Contains("label \"0:00 : 00\"", Program.Run("wait 1"));
+        Assert.Equal(2, output.ToString().Split("ConsoliAds interstitial 3").Length);
     }
 
     [Fact]
@@ -177,8 +178,12 @@ public class GameTests
     public void PlayerDeadShowsTheFailMenu()
     {
         Level(0, 2);
-        Assert.Contains("Menus[1]", On(Program.Run("game_end_onplayerDead")));
+        string state = Program.Run("game_end_onplayerDead");
+        Assert.StartsWith("scene 2 timeScale 0 ", state);
+        Assert.Contains("Menus[1]", On(state));
         Assert.Contains("ConsoliAds interstitial 2", output.ToString());
+        Program.Run("wait 251");
+        Assert.DoesNotContain("ConsoliAds interstitial 3", output.ToString());
     }
 
     [Fact]
