@@ -151,9 +151,6 @@ public class gameManger3 : MonoBehaviour
         // Time.deltaTime is 0 while timeScale is 0, so the countdown stops under a menu. Example:
         // time 125.37 shows as 2:05 : 37.
         time -= Time.deltaTime;
-        float minute = time / 60;
-        float seconds = (time % 60);
-        float fraction = (time * 100) % 100;
         LableText.text = string.Format("{0:0}:{1:00} : {2:00}", Mathf.Floor(time / 60), Mathf.Floor(time % 60), Mathf.Floor((time * 100) % 100));
         game_end();
     }
