@@ -35,11 +35,11 @@ public class gameManger3 : MonoBehaviour
     public AudioClip Death_sound;
     public void player_changePosition()
     {
-        playerObject.transform.position = new Vector3(player_transform[PlayerPrefs.GetInt("Levelup")].transform.position.x, player_transform[PlayerPrefs.GetInt("Levelup")].transform.position.y, player_transform[PlayerPrefs.GetInt("Levelup")].transform.position.z);
+        playerObject.transform.position = player_transform[PlayerPrefs.GetInt("Levelup")].transform.position;
     }
     public void Construction_player()
     {
-        Construction_worker.transform.position = new Vector3(Construction_worker_transform[PlayerPrefs.GetInt("Levelup")].transform.position.x, Construction_worker_transform[PlayerPrefs.GetInt("Levelup")].transform.position.y, Construction_worker_transform[PlayerPrefs.GetInt("Levelup")].transform.position.z);
+        Construction_worker.transform.position = Construction_worker_transform[PlayerPrefs.GetInt("Levelup")].transform.position;
     }
     public void de_activatePassenger()
     {
