@@ -47,7 +47,7 @@ public class gameManger3 : MonoBehaviour
         Level_Vechiles[PlayerPrefs.GetInt("Levelup")].SetActive(true);
         Destroy(playerObject);
     }
-    IEnumerator infroamtion_Pnael_disable()
+    IEnumerator information_Panel_enable()
     {
         yield return new WaitForSeconds(3f);
         information_panel_1[PlayerPrefs.GetInt("Levelup")].SetActive(true);
@@ -55,17 +55,17 @@ public class gameManger3 : MonoBehaviour
     public void Active_Dancing_Character()
     {
         Destroy(Construction_worker);
-        StartCoroutine(Dely_For_LevelComplete());
+        StartCoroutine(Delay_For_LevelComplete());
     }
-    IEnumerator Dely_For_LevelComplete()
+    IEnumerator Delay_For_LevelComplete()
     {
         // Progress is saved 2 seconds after the worker is removed, and the complete menu follows 3
         // seconds after that.
         yield return new WaitForSeconds(2);
         Debug.Log("Level_Complete");
 
-        setLevelPreferances();
-        StartCoroutine(Level_Complete_Dely());
+        setLevelPreferences();
+        StartCoroutine(Level_Complete_Delay());
     }
     public void enemy_()
     {
@@ -82,7 +82,7 @@ public class gameManger3 : MonoBehaviour
         // Briefing panel 2 shows at once, and panel 1 follows 3 seconds later through the
         // coroutine.
         information_panel_2[PlayerPrefs.GetInt("Levelup")].SetActive(true);
-        StartCoroutine(infroamtion_Pnael_disable());
+        StartCoroutine(information_Panel_enable());
         player_changePosition();
         Construction_player();
         timeManagement();
@@ -244,7 +244,7 @@ public class gameManger3 : MonoBehaviour
         Destination_1[PlayerPrefs.GetInt("Levelup")].SetActive(true);
 
     }
-    IEnumerator Construction_worker_Dely()
+    IEnumerator Construction_worker_Delay()
     {
         yield return new WaitForSeconds(2f);
         Construction_worker.SetActive(true);
@@ -263,14 +263,14 @@ public class gameManger3 : MonoBehaviour
         Player_2_Controls.SetActive(true);
         Player2.SetActive(true);
         
-        StartCoroutine(Construction_worker_Dely());
+        StartCoroutine(Construction_worker_Delay());
         Destroy(Destination_1[PlayerPrefs.GetInt("Levelup")]);
     }
     public void Destroy_Destination2()
     {
         Destroy(Destinaltion_2[PlayerPrefs.GetInt("Levelup")]);
     }
-    private void setLevelPreferances()
+    private void setLevelPreferences()
     {
         // Raises "Level" only when it is exactly two above "Levelup", so only finishing the newest
         // unlocked level counts and replays change nothing. Example: Levelup 3 with Level 5
@@ -281,7 +281,7 @@ public class gameManger3 : MonoBehaviour
         }
     }
 
-    IEnumerator Level_Complete_Dely()
+    IEnumerator Level_Complete_Delay()
     {
         // WaitForSeconds runs on scaled time, so this delay stalls while a pause menu holds
         // timeScale at 0.
@@ -302,8 +302,8 @@ public class gameManger3 : MonoBehaviour
             {
                 
                 enemy_counter = 0;
-                StartCoroutine(Level_Complete_Dely());
-                setLevelPreferances();
+                StartCoroutine(Level_Complete_Delay());
+                setLevelPreferences();
             }
         }
         else if (PlayerPrefs.GetInt("Levelup") == 1)
@@ -311,8 +311,8 @@ public class gameManger3 : MonoBehaviour
             if (enemy_counter == 1)
             {
                 enemy_counter = 0;
-                StartCoroutine(Level_Complete_Dely());
-                setLevelPreferances();
+                StartCoroutine(Level_Complete_Delay());
+                setLevelPreferences();
             }
         }
         else if (PlayerPrefs.GetInt("Levelup") == 2)
@@ -322,8 +322,8 @@ public class gameManger3 : MonoBehaviour
             {
                 Debug.Log(enemy_counter);
                 enemy_counter = 0;
-                StartCoroutine(Level_Complete_Dely());
-                setLevelPreferances();
+                StartCoroutine(Level_Complete_Delay());
+                setLevelPreferences();
             }
         }
         else if (PlayerPrefs.GetInt("Levelup") == 3)
@@ -332,8 +332,8 @@ public class gameManger3 : MonoBehaviour
             if (enemy_counter == 2)
             {
                 enemy_counter = 0;
-                StartCoroutine(Level_Complete_Dely());
-                setLevelPreferances();
+                StartCoroutine(Level_Complete_Delay());
+                setLevelPreferences();
             }
         }
         else if (PlayerPrefs.GetInt("Levelup") == 4)
@@ -342,8 +342,8 @@ public class gameManger3 : MonoBehaviour
             if (enemy_counter == 1)
             {
                 enemy_counter = 0;
-                StartCoroutine(Level_Complete_Dely());
-                setLevelPreferances();
+                StartCoroutine(Level_Complete_Delay());
+                setLevelPreferences();
             }
         }
         else if (PlayerPrefs.GetInt("Levelup") == 5)
@@ -352,8 +352,8 @@ public class gameManger3 : MonoBehaviour
             if (enemy_counter == 1)
             {
                 enemy_counter = 0;
-                StartCoroutine(Level_Complete_Dely());
-                setLevelPreferances();
+                StartCoroutine(Level_Complete_Delay());
+                setLevelPreferences();
             }
         }
         else if (PlayerPrefs.GetInt("Levelup") == 6)
@@ -362,8 +362,8 @@ public class gameManger3 : MonoBehaviour
             if (enemy_counter == 1)
             {
                 enemy_counter = 0;
-                StartCoroutine(Level_Complete_Dely());
-                setLevelPreferances();
+                StartCoroutine(Level_Complete_Delay());
+                setLevelPreferences();
             }
         }
         else if (PlayerPrefs.GetInt("Levelup") == 7)
@@ -372,8 +372,8 @@ public class gameManger3 : MonoBehaviour
             if (enemy_counter == 2)
             {
                 enemy_counter = 0;
-                StartCoroutine(Level_Complete_Dely());
-                setLevelPreferances();
+                StartCoroutine(Level_Complete_Delay());
+                setLevelPreferences();
             }
         }
         else if (PlayerPrefs.GetInt("Levelup") == 8)
@@ -382,8 +382,8 @@ public class gameManger3 : MonoBehaviour
             if (enemy_counter == 2)
             {
                 enemy_counter = 0;
-                StartCoroutine(Level_Complete_Dely());
-                setLevelPreferances();
+                StartCoroutine(Level_Complete_Delay());
+                setLevelPreferences();
             }
         }
         else if (PlayerPrefs.GetInt("Levelup") == 9)
@@ -392,8 +392,8 @@ public class gameManger3 : MonoBehaviour
             if (enemy_counter == 1)
             {
                 enemy_counter = 0;
-                StartCoroutine(Level_Complete_Dely());
-                setLevelPreferances();
+                StartCoroutine(Level_Complete_Delay());
+                setLevelPreferences();
             }
 
         }
